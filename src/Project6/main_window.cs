@@ -373,7 +373,7 @@ namespace OpenEtnaFlasher.NET
                     waitDisplay.Close();
                     command_process.Close();
 
-                    SemProcess.Pend();
+                    SemProcess.Post();
                     waitDisplay.Show("Restarting ADB");
 
                     dir = txb_base_dir.Text + "\\tools\\adb.exe";
@@ -1077,6 +1077,7 @@ namespace OpenEtnaFlasher.NET
             this.MaximizeBox = false;
             this.Name = "main_window";
             this.Text = "OpenEtnaFlasher.NET";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.main_window_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             this.gbx_configuration.ResumeLayout(false);
             this.gbx_configuration.PerformLayout();

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -82,6 +83,26 @@ namespace OpenEtnaFlasher.NET.Tests
             form.BeginInvoke(new MethodInvoker(button.PerformClick));
         }
 
+        string PhoneFile(string name)
+        {
+            return Path.Combine(phone, name);
+        }
+
+        string[] Log()
+        {
+            return File.Exists(PhoneFile("log")) ? File.ReadAllLines(PhoneFile("log")) : new string[0];
+        }
+
+        // Answers the message box that is up with the button so named, and returns its text.
+        static string Answer(string button)
+        {
+            Form box = Until(() => OpenForm("MessageBoxForm"), "a message box");
+            string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            Button answer = box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == button);
+            box.BeginInvoke(new MethodInvoker(answer.PerformClick));
+            return text;
+        }
+
         static readonly string[] FlashingButtons = { "btn_wipe", "btn_flash_boot", "btn_flash_system", "btn_amon_ra", "btn_gb_recov",
             "btn_wipe_gb", "btn_flash_system_gb", "btn_complete_w_wipe", "btn_complete_wo_wipe" };
 
@@ -93,6 +114,37 @@ namespace OpenEtnaFlasher.NET.Tests
             Assert.All(FlashingButtons, b => Assert.True(Get<Button>(b).Enabled, b));
             Assert.False(Get<Button>("btn_backup").Enabled);
             Assert.Equal("", Get<Label>("lbl_pleaseconnect").Text);
+        }
+
+        [Fact]
+        public void Restore_answered_yes_puts_the_last_backup_on_the_phone_and_polling_goes_on()
+        {
+            string[] parts = { "boot", "system", "userdata" };
+            Directory.CreateDirectory(PhoneFile("sdcard/nandroid/1"));
+            foreach (string part in parts)
+                File.WriteAllText(PhoneFile("sdcard/nandroid/1/" + part), "saved " + part);
+            Start("recovery");
+            Until(() => Get<Button>("btn_restore").Enabled, "Restore enabled");
+
+            Click(window, "btn_restore");
+            Assert.Equal("Is AMON_RA recovery running ?", Answer("No"));
+            Until(() => Log().Length == 1, "kill-server");
+            Click(window, "btn_restore");
+            Answer("Yes");
+
+            Until(() => Log().Length == 4, "the restore and kill-server");
+            Assert.Equal(new[] { "adb kill-server", "adb kill-server", "adb shell sbin/nandroid-mobile.sh -r --defaultinput", "adb kill-server" }, Log());
+            Assert.All(parts, part => Assert.Equal("saved " + part, File.ReadAllText(PhoneFile(part))));
+            int count = int.Parse(Get<TextBox>("txb_test_thread").Text);
+            Until(() => int.Parse(Get<TextBox>("txb_test_thread").Text) > count + 1, "the poll to go on");
+        }
+
+        [Fact]
+        public void Closing_the_window_stops_the_adb_server()
+        {
+            Start(null);
+            window.BeginInvoke(new MethodInvoker(window.Close));
+            Until(() => Log().Contains("adb kill-server"), "kill-server");
         }
     }
 }
