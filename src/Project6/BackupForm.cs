@@ -21,7 +21,14 @@ namespace OpenEtnaFlasher.NET
         {
             if (!String.IsNullOrEmpty(outLine.Data))
             {
-                this.Invoke(new MethodInvoker(delegate { txb_backup_out.AppendText(outLine.Data + Environment.NewLine); }));
+                // Once the window is closed, the tool's further output has nowhere to go.
+                try
+                {
+                    this.Invoke(new MethodInvoker(delegate { txb_backup_out.AppendText(outLine.Data + Environment.NewLine); }));
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
 

@@ -92,7 +92,13 @@ namespace OpenEtnaFlasher.NET
             if (!String.IsNullOrEmpty(outLine.Data))
             {
                 SetErrTextHandler SetErrTextDeleg = new SetErrTextHandler(SetErrText);
-                this.Invoke(SetErrTextDeleg, new object[] { outLine.Data });
+                try
+                {
+                    this.Invoke(SetErrTextDeleg, new object[] { outLine.Data });
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
 
@@ -102,7 +108,13 @@ namespace OpenEtnaFlasher.NET
             if (!String.IsNullOrEmpty(outLine.Data))
             {
                 SetOutTextHandler SetOutTextDeleg = new SetOutTextHandler(SetOutText);
-                this.Invoke(SetOutTextDeleg, new object[] { outLine.Data });
+                try
+                {
+                    this.Invoke(SetOutTextDeleg, new object[] { outLine.Data });
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
 
