@@ -69,7 +69,7 @@ namespace OpenEtnaFlasher.NET
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\adb.exe";
             txt_arg.Text = "devices";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
             Thread T2 = new Thread(ThreadCompteur);
             T2.Start();
         }
@@ -118,10 +118,10 @@ namespace OpenEtnaFlasher.NET
             }
         }
 
-        private void ExecCmd()
+        private void ExecCmd(Object cmd)
         {
-            String command = txt_cmd.Text;
-            String arg = txt_arg.Text;
+            String command = ((String[])cmd)[0];
+            String arg = ((String[])cmd)[1];
             Wait waitDisplay = new Wait();
             waitDisplay.Show();
             Process command_process;
@@ -196,7 +196,7 @@ namespace OpenEtnaFlasher.NET
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\fastboot.exe";
             txt_arg.Text = " -w";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
         }
 
         private void btn_flash_boot_Click(object sender, EventArgs e)
@@ -204,7 +204,7 @@ namespace OpenEtnaFlasher.NET
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\fastboot.exe";
             txt_arg.Text = " flash boot \"" + txb_bootimg_path.Text.Normalize() + "\"";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
         }
 
         private void btn_flash_system_Click(object sender, EventArgs e)
@@ -212,7 +212,7 @@ namespace OpenEtnaFlasher.NET
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\fastboot.exe";
             txt_arg.Text = " flash system \"" + txb_systemimg_path.Text.Normalize() + "\"";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
         }
         private void btn_complete_w_wipe_Click(object sender, EventArgs e)
         {
@@ -331,7 +331,7 @@ namespace OpenEtnaFlasher.NET
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\fastboot.exe";
             txt_arg.Text = " boot \"" + txb_base_dir.Text + "\\tools\\everarecovery.img\"";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
         }
 		
 		private void btn_backup_Click(object sender, EventArgs e)
@@ -602,7 +602,7 @@ namespace OpenEtnaFlasher.NET
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\adb.exe";
             txt_arg.Text = "kill-server";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
         }
 
         private void pictureBox1_DoubleClick(object sender, EventArgs e)
@@ -624,14 +624,14 @@ namespace OpenEtnaFlasher.NET
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\fastboot.exe";
             txt_arg.Text = " boot \"" + txb_base_dir.Text + "\\tools\\gb-recovery.img\"";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
         }
         private void btn_wipe_gb_Click(object sender, EventArgs e)
         {
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\fastboot.exe";
             txt_arg.Text = " -w";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
         }
 
         private void btn_flash_system_gb_Click(object sender, EventArgs e)
@@ -639,7 +639,7 @@ namespace OpenEtnaFlasher.NET
             txt_cmd.Text = txb_base_dir.Text + "\\tools\\fastboot.exe";
             txt_arg.Text = " flash system \"" + txb_systemimg_path.Text.Normalize() + "\"";
             Thread T1 = new Thread(ExecCmd);
-            T1.Start();
+            T1.Start(new String[] { txt_cmd.Text, txt_arg.Text });
         }
 
         /// <summary>

@@ -227,6 +227,13 @@ namespace OpenEtnaFlasher.NET.Tests
             SetText("txb_systemimg_path", Image("gb-system.img", "OpenEve system"));
             Click(Get<Button>("btn_flash_system_gb"));
             Until(() => File.ReadAllText(PhoneFile("system")) == "OpenEve system", "the OpenEve system partition");
+
+            // Two clicks handled back to back, as when the window was busy, each run their own command.
+            File.Delete(PhoneFile("log"));
+            Click(Get<Button>("btn_wipe"));
+            Click(Get<Button>("btn_flash_boot"));
+            Until(() => Log().Length == 2, "both commands");
+            Assert.Equal(new[] { "fastboot -w", "fastboot flash boot " + Get<TextBox>("txb_bootimg_path").Text }, Log().OrderBy(line => line, StringComparer.Ordinal));
         }
 
         [Fact]
