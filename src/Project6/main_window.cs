@@ -419,7 +419,7 @@ namespace OpenEtnaFlasher.NET
                 String retour1;
                 Process command_process1;
                 ProcessStartInfo command_processInfo1;
-                String dir1, arg1;
+                String dir1, arg1, base_dir = null;
 
 
                 // Update compteur
@@ -427,6 +427,7 @@ namespace OpenEtnaFlasher.NET
                 {
                     delegUpdateCompteur d = new delegUpdateCompteur(UpdateCompteur);
                     this.Invoke(d, new object[] { i });
+                    base_dir = (String)this.Invoke(new Func<String>(delegate { return txb_base_dir.Text; }));
                 }
                 catch
                 {
@@ -435,7 +436,7 @@ namespace OpenEtnaFlasher.NET
 
                 retour1 = " ";
                 
-                dir1 = txb_base_dir.Text + "\\tools\\adb.exe";
+                dir1 = base_dir + "\\tools\\adb.exe";
                 arg1 = "devices";
                 command_processInfo1 = new ProcessStartInfo(dir1);
                 command_processInfo1.RedirectStandardError = true;
@@ -467,7 +468,7 @@ namespace OpenEtnaFlasher.NET
                 Process command_process2;
                 ProcessStartInfo command_processInfo2;
 
-                dir1 = txb_base_dir.Text + "\\tools\\fastboot.exe";
+                dir1 = base_dir + "\\tools\\fastboot.exe";
                 arg1 = "devices";
                 command_processInfo2 = new ProcessStartInfo(dir1);
                 command_processInfo2.RedirectStandardError = true;
