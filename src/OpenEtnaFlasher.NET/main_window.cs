@@ -359,12 +359,12 @@ namespace OpenEtnaFlasher.NET
                 command_processInfo.RedirectStandardOutput = true;
                 command_processInfo.UseShellExecute = false;
                 command_processInfo.CreateNoWindow = true;
-                SemProcess.Pend();
+                SemProcess.WaitOne();
                 command_process = Process.Start(command_processInfo);
                 command_process.WaitForExit();
                 waitDisplay.Close();
                 command_process.Close();
-                SemProcess.Post();
+                SemProcess.Release();
 
                 if (DialogResult.Yes == MessageBox.Show("Is AMON_RA recovery running ?", "Nandroid Restore", MessageBoxButtons.YesNo))
                 {
@@ -379,13 +379,13 @@ namespace OpenEtnaFlasher.NET
                     command_processInfo.RedirectStandardOutput = true;
                     command_processInfo.UseShellExecute = false;
                     command_processInfo.CreateNoWindow = true;
-                    SemProcess.Pend();
+                    SemProcess.WaitOne();
                     command_process = Process.Start(command_processInfo);
                     command_process.WaitForExit();
                     waitDisplay.Close();
                     command_process.Close();
 
-                    SemProcess.Post();
+                    SemProcess.Release();
                     waitDisplay.Show("Restarting ADB");
 
                     dir = txb_base_dir.Text + "\\tools\\adb.exe";
@@ -397,12 +397,12 @@ namespace OpenEtnaFlasher.NET
                     command_processInfo.RedirectStandardOutput = true;
                     command_processInfo.UseShellExecute = false;
                     command_processInfo.CreateNoWindow = true;
-                    SemProcess.Pend();
+                    SemProcess.WaitOne();
                     command_process = Process.Start(command_processInfo);
                     command_process.WaitForExit();
                     waitDisplay.Close();
                     command_process.Close();
-                    SemProcess.Post();
+                    SemProcess.Release();
                 }
             }
         }
@@ -447,14 +447,14 @@ namespace OpenEtnaFlasher.NET
                 command_processInfo1.Arguments = arg1;
                 try
                 {
-                    SemProcess.Pend();
+                    SemProcess.WaitOne();
                     command_process1 = Process.Start(command_processInfo1);
                     retour1 = command_process1.StandardOutput.ReadToEnd();
-                    SemProcess.Post();
+                    SemProcess.Release();
                 }
                 catch
                 {
-                    SemProcess.Post();
+                    SemProcess.Release();
                     Thread.CurrentThread.Abort();
                 }
 
@@ -479,14 +479,14 @@ namespace OpenEtnaFlasher.NET
                 command_processInfo2.Arguments = arg1;
                 try
                 {
-                    SemProcess.Pend();
+                    SemProcess.WaitOne();
                     command_process2 = Process.Start(command_processInfo2);
                     retour2 = command_process2.StandardOutput.ReadToEnd();
-                    SemProcess.Post();
+                    SemProcess.Release();
                 }
                 catch
                 {
-                    SemProcess.Post();
+                    SemProcess.Release();
                 }
 
 
