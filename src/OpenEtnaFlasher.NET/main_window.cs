@@ -218,111 +218,103 @@ namespace OpenEtnaFlasher.NET
         {
             Process command_process;
             ProcessStartInfo command_processInfo;
-            Wait waitDisplay = new Wait();;
-            command_process = new Process();
+            Wait waitDisplay = new Wait();
             String dir;
 
-            if (false == false)
-            {
-                waitDisplay.Show("Wiping phone");
+            waitDisplay.Show("Wiping phone");
 
-                dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
-                command_processInfo = new ProcessStartInfo(dir);
-                command_processInfo.RedirectStandardError = true;
-                command_processInfo.RedirectStandardOutput = true;
-                command_processInfo.UseShellExecute = false;
-                command_processInfo.CreateNoWindow = true;
+            dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
+            command_processInfo = new ProcessStartInfo(dir);
+            command_processInfo.RedirectStandardError = true;
+            command_processInfo.RedirectStandardOutput = true;
+            command_processInfo.UseShellExecute = false;
+            command_processInfo.CreateNoWindow = true;
 
-                command_processInfo.Arguments = " -w ";
-                command_process = Process.Start(command_processInfo);
-                command_process.WaitForExit();
+            command_processInfo.Arguments = " -w ";
+            command_process = Process.Start(command_processInfo);
+            command_process.WaitForExit();
 
-                waitDisplay.Close();
+            waitDisplay.Close();
 
-                waitDisplay.Show("Flashing boot");
+            waitDisplay.Show("Flashing boot");
 
-                dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
-                command_processInfo = new ProcessStartInfo(dir);
+            dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
+            command_processInfo = new ProcessStartInfo(dir);
 
-                String cheminBoot = txb_bootimg_path.Text.Normalize();
-                command_processInfo.Arguments = " flash boot \"" + cheminBoot + "\"";
-                command_processInfo.RedirectStandardError = true;
-                command_processInfo.RedirectStandardOutput = true;
-                command_processInfo.UseShellExecute = false;
-                command_processInfo.CreateNoWindow = true;
+            String cheminBoot = txb_bootimg_path.Text.Normalize();
+            command_processInfo.Arguments = " flash boot \"" + cheminBoot + "\"";
+            command_processInfo.RedirectStandardError = true;
+            command_processInfo.RedirectStandardOutput = true;
+            command_processInfo.UseShellExecute = false;
+            command_processInfo.CreateNoWindow = true;
 
-                command_process = Process.Start(command_processInfo);
+            command_process = Process.Start(command_processInfo);
 
-                command_process.WaitForExit();
+            command_process.WaitForExit();
 
-                waitDisplay.Close();
+            waitDisplay.Close();
 
-                waitDisplay.Show("Flashing system");
+            waitDisplay.Show("Flashing system");
 
-                dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
-                command_processInfo = new ProcessStartInfo(dir);
+            dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
+            command_processInfo = new ProcessStartInfo(dir);
 
-                String cheminSys = txb_systemimg_path.Text.Normalize();
-                command_processInfo.Arguments = " flash system \"" + cheminSys + "\"";
-                command_processInfo.RedirectStandardError = true;
-                command_processInfo.RedirectStandardOutput = true;
-                command_processInfo.UseShellExecute = false;
-                command_processInfo.CreateNoWindow = true;
+            String cheminSys = txb_systemimg_path.Text.Normalize();
+            command_processInfo.Arguments = " flash system \"" + cheminSys + "\"";
+            command_processInfo.RedirectStandardError = true;
+            command_processInfo.RedirectStandardOutput = true;
+            command_processInfo.UseShellExecute = false;
+            command_processInfo.CreateNoWindow = true;
 
-                command_process = Process.Start(command_processInfo);
+            command_process = Process.Start(command_processInfo);
 
-                command_process.WaitForExit();
+            command_process.WaitForExit();
 
-                waitDisplay.Close();
-            }
+            waitDisplay.Close();
             command_process.Close();
         }
         private void btn_complete_wo_wipe_Click(object sender, EventArgs e)
         {
             Process command_process;
             ProcessStartInfo command_processInfo;
-            Wait waitDisplay = new Wait(); ;
-            command_process = new Process();
+            Wait waitDisplay = new Wait();
             String dir;
 
-            if (false == false)
-            {
-                waitDisplay.Show("Flashing boot");
+            waitDisplay.Show("Flashing boot");
 
-                dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
-                command_processInfo = new ProcessStartInfo(dir);
+            dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
+            command_processInfo = new ProcessStartInfo(dir);
 
-                String cheminBoot = txb_bootimg_path.Text.Normalize();
-                command_processInfo.Arguments = " flash boot \"" + cheminBoot + "\"";
-                command_processInfo.RedirectStandardError = true;
-                command_processInfo.RedirectStandardOutput = true;
-                command_processInfo.UseShellExecute = false;
-                command_processInfo.CreateNoWindow = true;
+            String cheminBoot = txb_bootimg_path.Text.Normalize();
+            command_processInfo.Arguments = " flash boot \"" + cheminBoot + "\"";
+            command_processInfo.RedirectStandardError = true;
+            command_processInfo.RedirectStandardOutput = true;
+            command_processInfo.UseShellExecute = false;
+            command_processInfo.CreateNoWindow = true;
 
-                command_process = Process.Start(command_processInfo);
+            command_process = Process.Start(command_processInfo);
 
-                command_process.WaitForExit();
+            command_process.WaitForExit();
 
-                waitDisplay.Close();
+            waitDisplay.Close();
 
-                waitDisplay.Show("Flashing system");
+            waitDisplay.Show("Flashing system");
 
-                dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
-                command_processInfo = new ProcessStartInfo(dir);
+            dir = txb_base_dir.Text + "\\tools\\fastboot.exe";
+            command_processInfo = new ProcessStartInfo(dir);
 
-                String cheminSys = txb_systemimg_path.Text.Normalize();
-                command_processInfo.Arguments = " flash system \"" + cheminSys + "\"";
-                command_processInfo.RedirectStandardError = true;
-                command_processInfo.RedirectStandardOutput = true;
-                command_processInfo.UseShellExecute = false;
-                command_processInfo.CreateNoWindow = true;
+            String cheminSys = txb_systemimg_path.Text.Normalize();
+            command_processInfo.Arguments = " flash system \"" + cheminSys + "\"";
+            command_processInfo.RedirectStandardError = true;
+            command_processInfo.RedirectStandardOutput = true;
+            command_processInfo.UseShellExecute = false;
+            command_processInfo.CreateNoWindow = true;
 
-                command_process = Process.Start(command_processInfo);
+            command_process = Process.Start(command_processInfo);
 
-                command_process.WaitForExit();
+            command_process.WaitForExit();
 
-                waitDisplay.Close();
-            }
+            waitDisplay.Close();
             command_process.Close();
         }
 
@@ -343,17 +335,49 @@ namespace OpenEtnaFlasher.NET
         {
             Process command_process;
             ProcessStartInfo command_processInfo;
-            Wait waitDisplay = new Wait(); ;
-            command_process = new Process();
+            Wait waitDisplay = new Wait();
 
-            if (false == false)
+            waitDisplay.Show("Restarting ADB");
+
+            String dir = txb_base_dir.Text + "\\tools\\adb.exe";
+            command_processInfo = new ProcessStartInfo(dir);
+
+            command_processInfo.Arguments = " kill-server";
+            command_processInfo.RedirectStandardError = true;
+            command_processInfo.RedirectStandardOutput = true;
+            command_processInfo.UseShellExecute = false;
+            command_processInfo.CreateNoWindow = true;
+            SemProcess.WaitOne();
+            command_process = Process.Start(command_processInfo);
+            command_process.WaitForExit();
+            waitDisplay.Close();
+            command_process.Close();
+            SemProcess.Release();
+
+            if (DialogResult.Yes == MessageBox.Show("Is AMON_RA recovery running ?", "Nandroid Restore", MessageBoxButtons.YesNo))
             {
-                waitDisplay.Show("Restarting ADB");
+                waitDisplay.Show("Restoring Nand");
 
-                String dir = txb_base_dir.Text + "\\tools\\adb.exe";
+                dir = txb_base_dir.Text + "\\tools\\adb.exe";
                 command_processInfo = new ProcessStartInfo(dir);
 
-                String cheminSys = txb_systemimg_path.Text.Normalize();
+                command_processInfo.Arguments = " shell sbin/nandroid-mobile.sh -r --defaultinput";
+                command_processInfo.RedirectStandardError = true;
+                command_processInfo.RedirectStandardOutput = true;
+                command_processInfo.UseShellExecute = false;
+                command_processInfo.CreateNoWindow = true;
+                SemProcess.WaitOne();
+                command_process = Process.Start(command_processInfo);
+                command_process.WaitForExit();
+                waitDisplay.Close();
+                command_process.Close();
+
+                SemProcess.Release();
+                waitDisplay.Show("Restarting ADB");
+
+                dir = txb_base_dir.Text + "\\tools\\adb.exe";
+                command_processInfo = new ProcessStartInfo(dir);
+
                 command_processInfo.Arguments = " kill-server";
                 command_processInfo.RedirectStandardError = true;
                 command_processInfo.RedirectStandardOutput = true;
@@ -365,45 +389,6 @@ namespace OpenEtnaFlasher.NET
                 waitDisplay.Close();
                 command_process.Close();
                 SemProcess.Release();
-
-                if (DialogResult.Yes == MessageBox.Show("Is AMON_RA recovery running ?", "Nandroid Restore", MessageBoxButtons.YesNo))
-                {
-                    waitDisplay.Show("Restoring Nand");
-
-                    dir = txb_base_dir.Text + "\\tools\\adb.exe";
-                    command_processInfo = new ProcessStartInfo(dir);
-
-                    cheminSys = txb_systemimg_path.Text.Normalize();
-                    command_processInfo.Arguments = " shell sbin/nandroid-mobile.sh -r --defaultinput";
-                    command_processInfo.RedirectStandardError = true;
-                    command_processInfo.RedirectStandardOutput = true;
-                    command_processInfo.UseShellExecute = false;
-                    command_processInfo.CreateNoWindow = true;
-                    SemProcess.WaitOne();
-                    command_process = Process.Start(command_processInfo);
-                    command_process.WaitForExit();
-                    waitDisplay.Close();
-                    command_process.Close();
-
-                    SemProcess.Release();
-                    waitDisplay.Show("Restarting ADB");
-
-                    dir = txb_base_dir.Text + "\\tools\\adb.exe";
-                    command_processInfo = new ProcessStartInfo(dir);
-
-                    cheminSys = txb_systemimg_path.Text.Normalize();
-                    command_processInfo.Arguments = " kill-server";
-                    command_processInfo.RedirectStandardError = true;
-                    command_processInfo.RedirectStandardOutput = true;
-                    command_processInfo.UseShellExecute = false;
-                    command_processInfo.CreateNoWindow = true;
-                    SemProcess.WaitOne();
-                    command_process = Process.Start(command_processInfo);
-                    command_process.WaitForExit();
-                    waitDisplay.Close();
-                    command_process.Close();
-                    SemProcess.Release();
-                }
             }
         }
 
