@@ -497,9 +497,7 @@ namespace OpenEtnaFlasher.NET
 
         public void ADBCheck(String retour1, String retour2)
         {
-            bool test = false;
-            test = retour1.Contains("recovery");
-            if (test)
+            if (retour1.Contains("recovery"))
             {
                 ckbx_ADB_ready.Checked = true;
                 ckbx_ADB_ready.Enabled = true;
@@ -511,8 +509,7 @@ namespace OpenEtnaFlasher.NET
                 ckbx_ADB_ready.Checked = false;
                 ckbx_ADB_ready.Enabled = false;
 
-                test = ckbx_unlock.Checked;
-                if (test)
+                if (ckbx_unlock.Checked)
                 {
                     btn_backup.Enabled = true;
                     btn_restore.Enabled = true;
@@ -524,8 +521,7 @@ namespace OpenEtnaFlasher.NET
                 }
             }
 
-            test = retour2 == "?\tfastboot\r\n";
-            if (test)
+            if (retour2 == "?\tfastboot\r\n")
             {
                 ckbx_Fastboot_ready.Checked = true;
                 ckbx_Fastboot_ready.Enabled = true;
@@ -544,8 +540,7 @@ namespace OpenEtnaFlasher.NET
                 ckbx_Fastboot_ready.Checked = false;
                 ckbx_Fastboot_ready.Enabled = false;
 
-                test = ckbx_unlock.Checked;
-                if (test)
+                if (ckbx_unlock.Checked)
                 {
                     btn_wipe.Enabled = true;
                     btn_flash_boot.Enabled = true;
@@ -571,8 +566,7 @@ namespace OpenEtnaFlasher.NET
                 }
             }
 
-            test = (ckbx_Fastboot_ready.Checked || ckbx_ADB_ready.Checked);
-            if (test)
+            if (ckbx_Fastboot_ready.Checked || ckbx_ADB_ready.Checked)
             {
                 lbl_pleaseconnect.Text = "";
             }
